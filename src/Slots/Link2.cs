@@ -106,6 +106,12 @@ public class Link2 : MonoBehaviour
             if (Input.GetMouseButton(0))
             {
                 pressedTime += 1f * Time.deltaTime;
+                if (!tcc.isChangingHero && tcc.maxLoaders < 1)
+                {
+                    //Progress loader while the hold waits for its 1.2 seconds
+                    tcc.maxLoaders++;
+                    Instantiate(tcc.loader, transform);
+                }
 
                 if (tcc.isChangingHero)
                 {

@@ -98,6 +98,12 @@ public class Link4 : MonoBehaviour
 			{
 				//Open pannel after holding the left mouse button gor 1.2 seconds
 				pressedTime += 1f * Time.deltaTime;
+				if (!tcc.isChangingHero && tcc.maxLoaders < 1)
+				{
+					//Progress loader while the hold waits for its 1.2 seconds
+					tcc.maxLoaders++;
+					Instantiate(tcc.loader, transform);
+				}
 				if(tcc.isChangingHero)
 				{
 					if(pressedTime >= 0.00001f)

@@ -130,6 +130,12 @@ public class Slot2 : MonoBehaviour
             if (Input.GetMouseButton(0))
             {
                 pressedTime += 1 * Time.deltaTime;
+                if (!tcc.isChangingHero && tcc.maxLoaders < 1)
+                {
+                    //Progress loader while the hold waits for its 1.2 seconds
+                    tcc.maxLoaders++;
+                    Instantiate(tcc.loader, transform);
+                }
 
                 if (tcc.isChangingHero)
                 {

@@ -1,0 +1,611 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public class Equipment8 : MonoBehaviour
+{
+    //UI
+    //Gear 1
+    [Header("Gear 1 Info")]
+    public Image gear1Img;
+    public Image gear1Type;
+    public Image gear1UR;
+    //Gear 2
+    [Header("Gear 2 Info")]
+    public Image gear2Img;
+    public Image gear2Type;
+    public Image gear2Ur;
+    //Gear 3
+    [Header("Gear 3 Info")]
+    public Image gear3Img;
+    public Image gear3Type;
+    public Image gear3UR;
+    //Gear 4
+    [Header("Gear 4 Info")]
+    public Image gear4Img;
+    public Image gear4Type;
+    public Image gear4UR;
+    //Gear 5
+    [Header("Gear 5 Info")]
+    public Image gear5Img;
+    public Image gear5Type;
+    public Image gear5UR;
+    //Gear 6
+    [Header("Gear 6 Info")]
+    public Image gear6Img;
+    public Image gear6Type;
+    public Image gear6UR;
+    //Bonus
+    [Header("Bonus")]
+    public int numAttackBonus; //Attack Bonus
+    public int numDefenseBonus;//Defense Bonus
+    public int numHealthBonus; //Health Bonus
+    public int numCritRateBonus;//CritRate Bonus
+    public int numCritResistanceBonus; //CritResistance Bonus
+    public int numRecoveryRateBonus;//RecoveryRate Bonus
+    public int numCritDamageBonus;//CritDamage Bonus
+    public int numCritDefenseBonus;//CritDefense Bonus
+    public int numLifestealBonus;//Lifesteal Bonus
+    //Data Slot
+    public string gear1Data = "null";
+    public string gear2Data = "null";
+    public string gear3Data = "null";
+    public string gear4Data = "null";
+    public string gear5Data = "null";
+    public string gear6Data = "null";
+    //Equipment stat text
+    [Header(".-.")]
+    public TextMeshProUGUI totalAttackText;
+    public TextMeshProUGUI addedAttackText;
+    public TextMeshProUGUI totalDefenseText;
+    public TextMeshProUGUI addedDefenseText;
+    public TextMeshProUGUI totalHPText;
+    public TextMeshProUGUI addedHPText;
+
+    //Logic Script
+    private EquipmentPannel ep;
+    private Link4 slot;
+    private TotalCCController tcc;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        slot = GameObject.FindGameObjectWithTag("Slot4").GetComponent<Link4>();
+        tcc = GameObject.FindGameObjectWithTag("TotalCCController").GetComponent<TotalCCController>();
+        ep = GameObject.FindGameObjectWithTag("EquipmentPannel").GetComponent<EquipmentPannel>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        //Render stat text
+        totalAttackText.text = Mathf.Round(slot.attackEquipPercent).ToString("n0");
+        totalDefenseText.text = Mathf.Round(slot.defenseEquipPercent).ToString("n0");
+        totalHPText.text = Mathf.Round(slot.healthEquipPercent).ToString("n0");
+
+        //Render stat bonus text
+        addedAttackText.text = "(+" + Mathf.Round(slot.attackEquipPercent - slot.attack).ToString("n0") + ")"; 
+        addedDefenseText.text = "(+" + Mathf.Round(slot.defenseEquipPercent - slot.defense).ToString("n0") + ")";
+        addedHPText.text = "(+" + Mathf.Round(slot.healthEquipPercent - slot.health).ToString("n0") + ")";
+    }
+    // Gear Logic
+    private void ResetIndex()
+    {
+        ep.gearIndex = 0;
+    }
+    public void GearSelector(Sprite _icon, string _dataName)
+    {
+        switch (ep.gearIndex)
+        {
+            case 1:
+                if (gear1Img.sprite == ep.removeGear)
+                {
+                    gear1UR.color = Color.white;
+                    gear1Type.color = Color.white;
+                    gear1Type.sprite = _icon;
+                    gear1Data = _dataName;
+                    slot.attackBracelet = 1640;
+                    slot.attackBraceletPercent = 15;
+                    BonusAdd(gear1Data);
+                }
+                break;
+            case 2:
+                if (gear2Img.sprite == ep.removeGear)
+                {
+                    gear2Ur.color = Color.white;
+                    gear2Type.color = Color.white;
+                    gear2Type.sprite = _icon;
+                    gear2Data = _dataName;
+                    slot.defenseNeckace = 820;
+                    slot.defenseNeckacePercent = 15;
+                    BonusAdd(gear2Data);
+                }
+                break;
+            case 3:
+                if (gear3Img.sprite == ep.removeGear)
+                {
+                    gear3UR.color = Color.white;
+                    gear3Type.color = Color.white;
+                    gear3Type.sprite = _icon;
+                    gear3Data = _dataName;
+                    slot.healthBelt = 16400;
+                    slot.healthBeltPercent = 15;
+                    BonusAdd(gear3Data);
+                }
+                    break;
+            case 4:
+                if (gear4Img.sprite == ep.removeGear)
+                {
+                    gear4UR.color = Color.white;
+                    gear4Type.color = Color.white;
+                    gear4Type.sprite = _icon;
+                    gear4Data = _dataName;
+                    slot.attackRing = 840;
+                    slot.attackRingPercent = 15;
+                    BonusAdd(gear4Data);
+                }
+                    break;
+            case 5:
+                if (gear5Img.sprite == ep.removeGear)
+                {
+                    gear5UR.color = Color.white;
+                    gear5Type.color = Color.white;
+                    gear5Type.sprite = _icon;
+                    gear5Data = _dataName;
+                    slot.defenseEarrings = 420;
+                    slot.defenseEarringsPercent = 15;
+                    BonusAdd(gear5Data);
+                }
+                    break;
+            case 6:
+                if (gear6Img.sprite == ep.removeGear)
+                {
+                    gear6UR.color = Color.white;
+                    gear6Type.color = Color.white;
+                    gear6Type.sprite = _icon;
+                    gear6Data = _dataName;
+                    slot.healthRune = 8400;
+                    slot.healthRunePercent = 15;
+                    BonusAdd(gear6Data);
+                }
+                    break;
+        }
+        //Data Upate 
+        slot.DataUpdate();
+        ResetIndex();
+    }
+    public void GearRemove()
+    {
+        //Detection
+        switch (ep.gearIndex)
+        {
+            case 1:
+                gear1Img.sprite = ep.removeGear;
+                gear1Type.color = Color.clear;
+                gear1UR.color = Color.clear;
+                BonusRemove(gear1Data);
+                slot.attackBracelet = 0;
+                slot.attackBraceletPercent = 0;
+                gear1Data = "null";
+                break;
+            case 2:
+                gear2Img.sprite = ep.removeGear;
+                gear2Type.color = Color.clear;
+                gear2Ur.color = Color.clear;
+                BonusRemove(gear2Data);
+                slot.defenseNeckace = 0;
+                slot.defenseNeckacePercent = 0;
+                gear2Data = "null";
+                break;
+            case 3:
+                gear3Img.sprite = ep.removeGear;
+                gear3Type.color = Color.clear;
+                gear3UR.color = Color.clear;
+                BonusRemove(gear3Data);
+                slot.healthBelt = 0;
+                slot.healthBeltPercent = 0;
+                gear3Data = "null";
+                break;
+            case 4:
+                gear4Img.sprite = ep.removeGear;
+                gear4Type.color = Color.clear;
+                gear4UR.color = Color.clear;
+                BonusRemove(gear4Data);
+                slot.attackRing = 0;
+                slot.attackRingPercent = 0;
+                gear4Data = "null";
+                break;
+            case 5:
+                gear5Img.sprite = ep.removeGear;
+                gear5Type.color = Color.clear;
+                gear5UR.color = Color.clear;
+                BonusRemove(gear5Data);
+                slot.defenseEarrings = 0;
+                slot.defenseEarringsPercent = 0;
+                gear5Data = "null";
+                break;
+            case 6:
+                gear6Img.sprite = ep.removeGear;
+                gear6Type.color = Color.clear;
+                gear6UR.color = Color.clear;
+                BonusRemove(gear6Data);
+                slot.healthRune = 0;
+                slot.healthRunePercent = 0;
+                gear6Data = "null";
+                break;
+        }
+        //Data Upate 
+        slot.DataUpdate();
+        ResetIndex();
+    }
+
+    // Bonus Function
+    private void BonusAdd(string _value)
+    {
+        switch (_value)
+        {
+            case "Attack":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.attackBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.attackNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.attackBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.attackRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.attackEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.attackRune;
+                        break;
+                }
+                //Bonus Calculator
+                numAttackBonus += 1; //increse number of attack bonus
+                break;
+            case "Defense":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.defenseBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.defenseNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.defenseBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.defenseRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.defenseEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.defenseRune;
+                        break;
+                }
+                //Bonus Calculator
+                numDefenseBonus += 1; //increase number of defense bonus
+                break;
+            case "Health":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.healthBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.healthNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.healthBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.healthRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.healthEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.healthRune;
+                        break;
+                }
+                //Bonus Culculator
+                numHealthBonus += 1;//increse number of health bonus
+                break;
+            case "CritRate":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.critRateBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.critRateNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.critRateBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.critRateRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.critRateEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.critRateRune;
+                        break;
+                }
+                //Bonus Culculator
+                numCritRateBonus += 1;//increse number of critrate bonus
+                break;
+            case "CritResistance":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.critResistanceBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.critResistanceNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.critResistanceBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.critResistanceRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.critResistanceEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.critResistanceRune;
+                        break;
+                }
+                //Bonus Culculator
+                numCritResistanceBonus += 1;//increase number of critresistance bonus
+                break;
+            case "RecoveryRate":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.recoveryRateBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.recoveryRateNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.recoveryRateBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.recoveryRateRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.recoveryRateEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.recoveryRateRune;
+                        break;
+                }
+                //Bonus Culculator
+                numRecoveryRateBonus += 1;//Increase the number of recovery rate bonus
+                break;
+            case "CritDamage":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.critDamageBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.critDamageNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.critDamageBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.critDamageRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.critDamageEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.critDamageRune;
+                        break;
+                }
+                //Bonus Culculator
+                numCritDamageBonus += 1;//Increase the number of bonus
+                break;
+            case "CritDefense":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.critDefenseBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.critDefenseNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.critDefenseBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.critDefenseRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.critDefenseEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.critDefenseRune;
+                        break;
+                }
+                //Bonus Culculator
+                numCritDefenseBonus += 1;//Increase the number of bonus
+                break;
+            case "Lifesteal":
+                //Render the icon to the image component
+                switch (ep.gearIndex)
+                {
+                    case 1:
+                        gear1Img.sprite = ep.lifestealBracelet;
+                        break;
+                    case 2:
+                        gear2Img.sprite = ep.lifestealNecklace;
+                        break;
+                    case 3:
+                        gear3Img.sprite = ep.lifestealBelt;
+                        break;
+                    case 4:
+                        gear4Img.sprite = ep.lifestealRing;
+                        break;
+                    case 5:
+                        gear5Img.sprite = ep.lifestealEarrings;
+                        break;
+                    case 6:
+                        gear6Img.sprite = ep.lifestealRune;
+                        break;
+                }
+                //Bonus Culculator
+                numLifestealBonus += 1;//Increase the number of bonus
+                break;
+            default:
+                print("error404 -> gearData_Value: " + _value);
+                break;
+        }
+        //Bonus Caclculator Start
+        BonusCalculator();
+    }
+    private void BonusRemove(string _value)
+    {
+        switch (_value)
+        {
+            case "Attack":
+                numAttackBonus -= 1;
+                break;
+            case "Defense":
+                numDefenseBonus -= 1;
+                break;
+            case "Health":
+                numHealthBonus -= 1;
+                break;
+            case "CritRate":
+                numCritRateBonus -= 1;
+                break;
+            case "CritResistance":
+                numCritResistanceBonus -= 1;
+                break;
+            case "RecoveryRate":
+                numRecoveryRateBonus -= 1;
+                break;
+            case "CritDamage":
+                numCritDamageBonus -= 1;
+                break;
+            case "CritDefense":
+                numCritDefenseBonus -= 1;
+                break;
+            case "Lifesteal":
+                numLifestealBonus -= 1;
+                break;
+            default:
+                print("error404 -> gearData_Value: " + _value);
+                break;
+        }
+        //Bonus Caclculator Start
+        BonusCalculator();
+    }
+    private void BonusCalculator()
+    {
+        //Attack Bonus
+        if (numAttackBonus >= tcc.attackBonusNeed)
+        {
+            slot.attackBonusPercent = tcc.attackBonusPercent;
+        }
+        else
+        {
+            slot.attackBonusPercent = 0;
+        }
+        //Defense Bonus
+        if (numDefenseBonus >= tcc.defenseBonusNeed)
+        {
+            slot.defenseBonusPercent = tcc.defenseBonusPercent;
+        }
+        else
+        {
+            slot.defenseBonusPercent = 0;
+        }
+        //Health Bonus
+        if (numHealthBonus >= tcc.healthBonusNeed)
+        {
+            slot.healthBonusPercent = tcc.healthBonusPercent;
+        }
+        else
+        {
+            slot.healthBonusPercent = 0;
+        }
+        //CritRate Bonus
+        if (numCritRateBonus >= tcc.critRateBonusNeed)
+        {
+            slot.critRateBonusPercent = tcc.critRateBonusPercent;
+        }
+        else
+        {
+            slot.critRateBonusPercent = 0;
+        }
+        //CritResistnace Bonus
+        if (numCritResistanceBonus >= tcc.critResistanceBonusNeed)
+        {
+            slot.critResistanceBonusPercent = tcc.critResistanceBonusPercent;
+        }
+        else
+        {
+            slot.critResistanceBonusPercent = 0;
+        }
+        //RecoveryRate Bonus
+        if (numRecoveryRateBonus >= tcc.recoveryRateBonusNeed)
+        {
+            slot.recoveryRateBonusPercent = tcc.recoveryRateBonusPercent;
+        }
+        else
+        {
+            slot.recoveryRateBonusPercent = 0;
+        }
+        //CritDamage Bonus
+        if (numCritDamageBonus >= tcc.critDamageBonusNeed)
+        {
+            slot.critDamageBonusPercent = tcc.critDamageBonusPercent;
+        }
+        else
+        {
+            slot.critDamageBonusPercent = 0;
+        }
+        //CritDefense Bonus
+        if (numCritDefenseBonus >= tcc.critDefenseBonusNeed)
+        {
+            slot.critDefenseBonusPercent = tcc.critDefenseBonusPercent;
+        }
+        else
+        {
+            slot.critDefenseBonusPercent = 0;
+        }
+        //Lifesteal Bonus
+        if (numLifestealBonus >= tcc.lifestealBonusNeed)
+        {
+            slot.lifestealBonusPercent = tcc.lifestealBonusPercent;
+        }
+        else
+        {
+            slot.lifestealBonusPercent = 0;
+        }
+    }
+
+}
