@@ -90,5 +90,11 @@ public class HeroTests
         scene.tcc.CCWithNoFood();
         scene.Frames(1);
         Assert.Equal("55,413", scene.tcc.totalCCText.text);
+
+        // Kept current: Elizabeth chosen after "with food" counts at once: (55,413 + 27,000.5) x 1.1
+        scene.tcc.CCWithFood();
+        Play.Choose(scene, scene.slot3.OpenPannel, scene.heroes[2]);
+        scene.Frames(1);
+        Assert.Equal("90,655", scene.tcc.totalCCText.text);
     }
 }

@@ -10,6 +10,7 @@ public class WebVersionTests
     [Theory]
     [InlineData("2.1", true)]
     [InlineData("2.0", false)]
+    [InlineData("2.0\n", false)]
     [InlineData(null, false)]
     public void TheNoticeShowsWhenTheServerHasAnotherVersion(string served, bool shown)
     {

@@ -114,6 +114,7 @@ public class TotalCCController : MonoBehaviour
 
     public float totalCC;
     public float foodedTotalCC;
+    private bool withFood;
 
     void Start()
     {
@@ -129,16 +130,19 @@ public class TotalCCController : MonoBehaviour
     {
        
         totalCC = slot1CC + slot2CC + slot3CC + slot4CC;
+        if (withFood) CCWithFood(); else CCWithNoFood();
         totalCCText.text = foodedTotalCC.ToString("n0");
     }
 
     public void CCWithFood()
     {
+        withFood = true;
         foodedTotalCC = totalCC + ( totalCC * (ccFoodMultiplier / 100) );
     }
     
     public void CCWithNoFood()
     {
+        withFood = false;
         foodedTotalCC = totalCC;
     }
     

@@ -21,7 +21,7 @@ public class WebVersion : MonoBehaviour
         yield return web.SendWebRequest();
         if (!web.isNetworkError && !web.isHttpError)
         {
-            version = web.downloadHandler.text;
+            version = web.downloadHandler.text.Trim();
             if (version != curVersion)
             {
                 image.SetActive(true);

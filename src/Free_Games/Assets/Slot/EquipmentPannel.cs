@@ -115,7 +115,7 @@ public class EquipmentPannel : MonoBehaviour {
     // Start is called before the first frame update
     void Start () {
         tcc = GameObject.FindGameObjectWithTag ("TotalCCController").GetComponent<TotalCCController> ();
-        cp = GameObject.FindGameObjectWithTag ("EquipmentPannel").GetComponent<CharacterPannel> ();
+        cp = GameObject.FindGameObjectWithTag ("CharacterPannel").GetComponent<CharacterPannel> ();
 
         Invoke ("ClosePannel", 0.001f);
     }
