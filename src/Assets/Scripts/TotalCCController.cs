@@ -130,7 +130,14 @@ public class TotalCCController : MonoBehaviour
     {
        
         totalCC = slot1CC + slot2CC + slot3CC + slot4CC;
-        if (withFood) CCWithFood(); else CCWithNoFood();
+        if (withFood)
+        {
+            CCWithFood();
+        }
+        else
+        {
+            CCWithNoFood();
+        }
         totalCCText.text = foodedTotalCC.ToString("n0");
     }
 
