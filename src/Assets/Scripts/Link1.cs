@@ -120,7 +120,7 @@ public class Link1 : MonoBehaviour
                         tcc.isChangingHero = false;
                         Debug.Log("Opening the character pannel of Link 1: " + cd.icon.name);
 
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 5;
                         ep.OpenPannel(cp.slotIndex);
 
@@ -133,7 +133,7 @@ public class Link1 : MonoBehaviour
                     {
                         Debug.Log("Opening the character pannel of Link 1: " + cd.icon.name);
 
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 5;
                         ep.OpenPannel(cp.slotIndex);
 

@@ -120,7 +120,7 @@ public class Link2 : MonoBehaviour
                         tcc.isChangingHero = false;
                         Debug.Log("Opening the character pannel of Link 2: " + cd.icon.name);
 
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 6;
                         ep.OpenPannel(cp.slotIndex);
 
@@ -134,7 +134,7 @@ public class Link2 : MonoBehaviour
                     {
                         Debug.Log("Opening the character pannel of Link 2: " + cd.icon.name);
 
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 6;
                         ep.OpenPannel(cp.slotIndex);
 

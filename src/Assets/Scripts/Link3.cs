@@ -120,7 +120,7 @@ public class Link3 : MonoBehaviour
                         tcc.isChangingHero = false;
                         Debug.Log("Opening the character pannel of Link 3: " + cd.icon.name);
 
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 7;
                         ep.OpenPannel(cp.slotIndex);
 
@@ -133,7 +133,7 @@ public class Link3 : MonoBehaviour
                     {
                         Debug.Log("Opening the character pannel of Link 3: " + cd.icon.name);
 
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 7;
                         ep.OpenPannel(cp.slotIndex);
 

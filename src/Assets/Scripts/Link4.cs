@@ -110,7 +110,7 @@ public class Link4 : MonoBehaviour
 					{
 						tcc.isChangingHero = false;
 						print("Opening the character pannel of Link 4: " + cd.icon.name);
-						ep.GetComponent<EquipmentPannel>().cd = cd;
+						ep.cd = cd;
 						cp.slotIndex = 8;
 						ep.OpenPannel(cp.slotIndex);
 						mouseIn = false;
@@ -119,7 +119,7 @@ public class Link4 : MonoBehaviour
 				else if(pressedTime >= 1.2f)
 				{
 					print("Opening the character pannel of Link 4: " + cd.icon.name);
-					ep.GetComponent<EquipmentPannel>().cd = cd;
+					ep.cd = cd;
 					cp.slotIndex = 8;
 					ep.OpenPannel(cp.slotIndex);
 					mouseIn = false;

@@ -118,7 +118,7 @@ public class Slot1 : MonoBehaviour
 					{
 						tcc.isChangingHero = false;
 						print("Opening the character pannel of Slot 1: " + cd.icon.name);
-						ep.GetComponent<EquipmentPannel>().cd = cd;
+						ep.cd = cd;
 						cp.slotIndex = 1;
 						ep.OpenPannel(cp.slotIndex);
 						mouseIn = false;
@@ -127,7 +127,7 @@ public class Slot1 : MonoBehaviour
 				else if(pressedTime >= 1.2f)
 				{
 					print("Opening the character pannel of Slot 1: " + cd.icon.name);
-					ep.GetComponent<EquipmentPannel>().cd = cd;
+					ep.cd = cd;
 					cp.slotIndex = 1;
 					ep.OpenPannel(cp.slotIndex);
 					mouseIn = false;

@@ -143,7 +143,7 @@ public class Slot2 : MonoBehaviour
                     {
                         tcc.isChangingHero = false;
                         print("Opening the character pannel of Slot 2: " + cd.icon.name);
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 2;
                         ep.OpenPannel(cp.slotIndex);
                         mouseIn = false;
@@ -154,7 +154,7 @@ public class Slot2 : MonoBehaviour
                     if (pressedTime >= 1.2f)
                     {
                         print("Opening the character pannel of Slot 2: " + cd.icon.name);
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 2;
                         ep.OpenPannel(cp.slotIndex);
                         mouseIn = false;

@@ -143,7 +143,7 @@ public class Slot3 : MonoBehaviour
                     {
                         tcc.isChangingHero = false;
                         print("Opening the character pannel of Slot 3: " + cd.icon.name);
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 3;
                         ep.OpenPannel(cp.slotIndex);
                         mouseIn = false;
@@ -154,7 +154,7 @@ public class Slot3 : MonoBehaviour
                     if (pressedTime >= 1.2f)
                     {
                         print("Opening the character pannel of Slot 3: " + cd.icon.name);
-                        ep.GetComponent<EquipmentPannel>().cd = cd;
+                        ep.cd = cd;
                         cp.slotIndex = 3;
                         ep.OpenPannel(cp.slotIndex);
                         mouseIn = false;

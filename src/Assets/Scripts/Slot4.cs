@@ -170,7 +170,7 @@ public class Slot4 : MonoBehaviour {
 
                             print ("Opening the character pannel of Slot 4: " + cd.icon.name);
 
-                            ep.GetComponent<EquipmentPannel>().cd = cd;
+                            ep.cd = cd;
                             cp.slotIndex = 4;
                             ep.OpenPannel(cp.slotIndex);
 
@@ -182,7 +182,7 @@ public class Slot4 : MonoBehaviour {
                         {
                             print ("Opening the character pannel of Slot 4: " + cd.icon.name);
 
-                            ep.GetComponent<EquipmentPannel>().cd = cd;
+                            ep.cd = cd;
                             cp.slotIndex = 4;
                             ep.OpenPannel(cp.slotIndex);
 
