@@ -196,16 +196,13 @@ public class Link1 : MonoBehaviour
     {
         UpdateImages();
 
-        float dif = (attackBraceletPercent + attackRingPercent + attackBonusPercent);
-        attackEquipPercent = attackEquip + (attackEquip * dif) / 100f;
+        attackEquipPercent = attackEquip + (attackEquip * (attackBraceletPercent + attackRingPercent + attackBonusPercent)) / 100f;
         finalAttack = cc.CalculateLinkCC(attackEquipPercent, cd.ultimateLevel);
 
-        dif = (defenseEarringsPercent + defenseNeckacePercent + defenseBonusPercent);
-        defenseEquipPercent = defenseEquip + (defenseEquip * dif) / 100f;
+        defenseEquipPercent = defenseEquip + (defenseEquip * (defenseEarringsPercent + defenseNeckacePercent + defenseBonusPercent)) / 100f;
         finalDefense = cc.CalculateLinkCC(defenseEquipPercent, cd.ultimateLevel);
 
-        dif = (healthBeltPercent + healthRunePercent + healthBonusPercent);
-        healthEquipPercent = healthEquip + (healthEquip * dif) / 100f;
+        healthEquipPercent = healthEquip + (healthEquip * (healthBeltPercent + healthRunePercent + healthBonusPercent)) / 100f;
         finalHealth = cc.CalculateLinkCC(healthEquipPercent, cd.ultimateLevel);
 
         slot.StatsUpdate();
