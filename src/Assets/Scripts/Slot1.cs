@@ -243,8 +243,8 @@ public class Slot1 : MonoBehaviour
 
 	private void Calculate()
 	{
-		Calculator CalculateCC = new Calculator(totalAttack, totalDefense, finalHealth, pierceRate + pierceRateConstellation, resistance + resistanceConstellation, regenerationRate + regenerationRateConstellation, critChance + critChanceConstellation, critDamage + critDamageConstellation, critResistance + critResistanceConstellation, critDefense + critDefenseConstellation, recoveryRate + recoveryRateConstellation, lifeSteal + lifeStealConstellation, ultimateLevel, passive);
-		finalCC = CalculateCC.CalculateFinalCC();
+		Calculator calculation = new Calculator(totalAttack, totalDefense, finalHealth, pierceRate + pierceRateConstellation, resistance + resistanceConstellation, regenerationRate + regenerationRateConstellation, critChance + critChanceConstellation, critDamage + critDamageConstellation, critResistance + critResistanceConstellation, critDefense + critDefenseConstellation, recoveryRate + recoveryRateConstellation, lifeSteal + lifeStealConstellation, ultimateLevel, passive);
+		finalCC = calculation.CalculateFinalCC();
 		tcc.slot1CC = finalCC;
 	}
 

@@ -316,9 +316,9 @@ public class Slot4 : MonoBehaviour {
     }
 
     void Calculate () {
-        Calculator CharacterPower = new Calculator (totalAttack, totalDefense, finalHealth, pierceRate + pierceRateConstellation, resistance + resistanceConstellation, regenerationRate + regenerationRateConstellation, critChance + critChanceConstellation, critDamage + critDamageConstellation, critResistance + critResistanceConstellation, critDefense + critDefenseConstellation, recoveryRate + recoveryRateConstellation, lifeSteal + lifeStealConstellation, ultimateLevel, passive);
+        Calculator calculation = new Calculator (totalAttack, totalDefense, finalHealth, pierceRate + pierceRateConstellation, resistance + resistanceConstellation, regenerationRate + regenerationRateConstellation, critChance + critChanceConstellation, critDamage + critDamageConstellation, critResistance + critResistanceConstellation, critDefense + critDefenseConstellation, recoveryRate + recoveryRateConstellation, lifeSteal + lifeStealConstellation, ultimateLevel, passive);
 
-        finalCC = CharacterPower.CalculateFinalCC ();
+        finalCC = calculation.CalculateFinalCC ();
         tcc.slot4CC = finalCC;
     }
 
